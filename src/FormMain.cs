@@ -569,6 +569,7 @@ namespace ElectionParser
         {
             if (m_running)
             {
+                timerReadFeed.Stop();
                 btnStartDatafeed.Text = "Start Datafeed";
                 btnStartDatafeed.BackColor = Color.Lime;
                 toolStripStatusLabel.Text = string.Empty;
@@ -606,8 +607,10 @@ namespace ElectionParser
                     client.Headers.Add("X-API-Key", Globals.apikey);
                 }
                 Stream strm = client.OpenRead(url);
-                StreamReader sr = new StreamReader(strm);
-                return sr.ReadToEnd();
+                using (StreamReader sr = new StreamReader(strm))
+                {
+                    return sr.ReadToEnd();
+                }
             }
             catch (Exception)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -37,10 +38,26 @@ namespace ElectionParser.Tests
             Exec("DELETE FROM elc_candidates; DELETE FROM elc_riding; DELETE FROM elc_party; DELETE FROM datafeed_report; DELETE FROM datafeed_report_candidate; UPDATE smc_preferences SET keyvalue='True'");
         }
 
+        // Mono's WinForms posts a BackgroundWorker's completion to the thread that first made a
+        // form, so every test's forms live on this one thread, as in the program.
+        private static readonly BlockingCollection<Action> UiJobs = new BlockingCollection<Action>();
+
+        static Harness()
+        {
+            Thread ui = new Thread(() =>
+            {
+                foreach (Action job in UiJobs.GetConsumingEnumerable()) { job(); }
+            });
+            ui.IsBackground = true;
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+        }
+
         protected void Run(Action<FormMain> job)
         {
             Exception error = null;
-            Thread thread = new Thread(() =>
+            ManualResetEvent done = new ManualResetEvent(false);
+            UiJobs.Add(() =>
             {
                 HashSet<Form> answered = new HashSet<Form>();
                 System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
@@ -63,10 +80,9 @@ namespace ElectionParser.Tests
                 }
                 catch (Exception ex) { error = ex; }
                 answer.Dispose();
+                done.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            done.WaitOne();
             if (error != null) { throw new Exception(error.ToString()); }
         }
 
