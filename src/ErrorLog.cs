@@ -48,9 +48,19 @@ namespace ReaderUtils
             }
         }
 
+        /// <summary>
+        /// Mono's Process.Start runs only programs, so off Windows the log goes to xdg-open.
+        /// </summary>
         public static void ShowCurrentLog()
         {
-            Process.Start(CurrentLogFile);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + CurrentLogFile + "\"");
+            }
+            else
+            {
+                Process.Start(CurrentLogFile);
+            }
         }
     }
 }

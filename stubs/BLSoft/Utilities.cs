@@ -1,4 +1,5 @@
 // Stand-in for the maker's BLSoft library, which can't be had: its support addresses come from updates.xml.
+using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 
@@ -8,12 +9,25 @@ namespace BLSoft
     {
         public static void StartProcessSupport()
         {
-            Process.Start((string)CheckForUpdates.ReadFile().Attribute("support"));
+            Open((string)CheckForUpdates.ReadFile().Attribute("support"));
         }
 
         public static void StartProcessContactUs()
         {
-            Process.Start((string)CheckForUpdates.ReadFile().Attribute("contact"));
+            Open((string)CheckForUpdates.ReadFile().Attribute("contact"));
+        }
+
+        // Mono's Process.Start runs only programs, so off Windows the address goes to xdg-open.
+        private static void Open(string address)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + address + "\"");
+            }
+            else
+            {
+                Process.Start(address);
+            }
         }
 
         public static void ShowAbout()

@@ -78,7 +78,11 @@ namespace ElectionParser.Tests
                     job(form);
                     if (!form.IsDisposed) { Click(form, "exitToolStripMenuItem"); }
                 }
-                catch (Exception ex) { error = ex; }
+                catch (Exception ex)
+                {
+                    error = ex;
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList()) { open.Dispose(); }
+                }
                 answer.Dispose();
                 done.Set();
             });
