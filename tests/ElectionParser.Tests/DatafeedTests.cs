@@ -193,5 +193,15 @@ namespace ElectionParser.Tests
             Assert.Equal(0, Leading("LIB"));
             Assert.Equal(0L, Scalar("SELECT (SELECT COUNT(*) FROM datafeed_report) + (SELECT COUNT(*) FROM party_total) + (SELECT COUNT(*) FROM elc_interesting)"));
         }
+        [Fact]
+        public void AnUnreachableDatabaseSkipsThePassAndIsLogged()
+        {
+            Globals.MySQLPassword = "wrong";
+            Globals.WritePreferences();
+            File.Delete(TodaysLog);
+            Results("10:00", 5, 100, 50, 20, 300, 200);
+            Run(form => Pass(form));
+            Assert.Contains("Error connecting to the server", File.ReadAllText(TodaysLog));
+        }
     }
 }

@@ -31,6 +31,7 @@ namespace ElectionParser.Tests
             Globals.MySQLUserid = Globals.MySQLPassword = "elector";
             Globals.DatabaseName = "Election_ON";
             Globals.electionDate = ElectionDate;
+            Globals.url = Globals.resultsUrl = string.Empty;
             Globals.datafeedReadFrequency = 1;
             Globals.ignoreManualOverrides = false;
             Globals.writeTimelineData = true;
