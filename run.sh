@@ -37,7 +37,7 @@ if [ "$mode" = test ]; then
   packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
   # The tests keep their preferences and logs in a folder of their own.
   XDG_DATA_HOME=$(mktemp -d) mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    tests/ElectionParser.Tests/bin/Debug/net48/ElectionParser.Tests.dll -parallel none
+    tests/ElectionParser.Tests/bin/Debug/net48/ElectionParser.Tests.dll
 else
   load election_on
   dotnet build src -nologo -v q
