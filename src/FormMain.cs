@@ -47,7 +47,7 @@ namespace ElectionParser
             DBInit();
             SetElectionInfo();
             ErrorLog.Log("Application Launched");
-            m_agentStatus = new AgentStatus(Globals.MySQLServer, 3306, Globals.DatabaseName, Globals.MySQLUserid, Globals.MySQLPassword);
+            m_agentStatus = new AgentStatus(Globals.MySQLServer, Globals.MySQLPort, Globals.DatabaseName, Globals.MySQLUserid, Globals.MySQLPassword);
             m_agentStatus.ModuleName = "Elector";
             m_agentStatus.HeartBeat(true, "Application Launched", (int)AgentStatus.AgentCode.OK);
             bgWorkerLoading.RunWorkerAsync();
@@ -160,8 +160,15 @@ namespace ElectionParser
             // progress.
             if (m_running)
             {
-                toolStripStatusLabel.Text = DateTime.Now.ToLongTimeString() + ": Datafeed Read Successfully";
+                // The result is true only for a pass that ran to its end.
+                toolStripStatusLabel.Text = DateTime.Now.ToLongTimeString() + (Equals(e.Result, true) ? ": Datafeed Read Successfully" : ": Datafeed Read Failed");
                 timerReadFeed.Start();
+            }
+            else
+            {
+                // A read that was still in progress at Stop has ended, so the steps that share its
+                // connection are released.
+                btnStartDatafeed.Enabled = preferencesToolStripMenuItem.Enabled = populateDatabaseToolStripMenuItem.Enabled = true;
             }
         }
 
@@ -173,7 +180,7 @@ namespace ElectionParser
         {
             if (DBConnect())
             {
-                UpdateVotes();
+                e.Result = UpdateVotes();
                 DBDisconnect();
             }
         }
@@ -239,13 +246,14 @@ namespace ElectionParser
         }
 
         /// <summary>
-        /// This is one pass over the results feed, using the connection opened by the worker.
+        /// This is one pass over the results feed, using the connection opened by the worker. It
+        /// returns false when the pass stopped on an error, which is logged.
         /// </summary>
-        private void UpdateVotes()
+        private bool UpdateVotes()
         {
             try
             {
-                // GetXML returns an empty string on any download failure. Parsing that string
+                // GetXML logs any download failure and returns an empty string. Parsing that string
                 // throws, and the outer catch logs the pass as a database error.
                 XElement results = XElement.Parse(GetXML(Globals.resultsUrl));
                 string reportTime = results.Element("ReportTime").Value;
@@ -254,7 +262,7 @@ namespace ElectionParser
                 if (reportTime == m_lastReportTime)
                 {
                     ErrorLog.Log("Results xml file hasn't changed since the last read");
-                    return;
+                    return true;
                 }
 
                 // This is a snapshot of the stored poll counts per riding ID. It is used to skip
@@ -457,7 +465,9 @@ namespace ElectionParser
             catch (Exception ex)
             {
                 ErrorLog.Log(ErrorLogType.DatabaseError, ex.Message);
+                return false;
             }
+            return true;
         }
 
         private void CalcPartyTotals()
@@ -592,8 +602,10 @@ namespace ElectionParser
             }
             m_running = !m_running;
             // Preferences and populate stay disabled while running, because they replace the
-            // connection or rewrite the rows that the ID maps point at.
-            preferencesToolStripMenuItem.Enabled = populateDatabaseToolStripMenuItem.Enabled =!m_running; //don't allow prefs changes when running
+            // connection or rewrite the rows that the ID maps point at. After Stop, they and Start
+            // wait for a read still in progress, which uses the same connection.
+            preferencesToolStripMenuItem.Enabled = populateDatabaseToolStripMenuItem.Enabled =!m_running && !bgWorkerReadFeed.IsBusy; //don't allow prefs changes when running
+            btnStartDatafeed.Enabled = m_running || !bgWorkerReadFeed.IsBusy;
         }
 
   
@@ -601,19 +613,22 @@ namespace ElectionParser
         {
             try
             {
-                WebClient client = new WebClient();
-                if (Globals.apikey.Length > 0)
+                using (WebClient client = new WebClient())
                 {
-                    client.Headers.Add("X-API-Key", Globals.apikey);
-                }
-                Stream strm = client.OpenRead(url);
-                using (StreamReader sr = new StreamReader(strm))
-                {
-                    return sr.ReadToEnd();
+                    if (Globals.apikey.Length > 0)
+                    {
+                        client.Headers.Add("X-API-Key", Globals.apikey);
+                    }
+                    Stream strm = client.OpenRead(url);
+                    using (StreamReader sr = new StreamReader(strm))
+                    {
+                        return sr.ReadToEnd();
+                    }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorLog.Log("Error reading the feed " + url + ": " + ex.Message);
                 return string.Empty;
             }
         }
@@ -900,7 +915,7 @@ namespace ElectionParser
                 // settings take effect without a restart.
                 DBInit();
                 timerReadFeed.Interval = Globals.datafeedReadFrequency * 1000; // convert to milliseconds
-                m_agentStatus = new AgentStatus(Globals.MySQLServer, 3306, Globals.DatabaseName, Globals.MySQLUserid, Globals.MySQLPassword);
+                m_agentStatus = new AgentStatus(Globals.MySQLServer, Globals.MySQLPort, Globals.DatabaseName, Globals.MySQLUserid, Globals.MySQLPassword);
                 m_agentStatus.ModuleName = "Elector";
                 m_agentStatus.HeartBeat(true, "Application Launched", (int)AgentStatus.AgentCode.OK);
             }

@@ -1,5 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -58,7 +62,7 @@ namespace ElectionParser.Tests
         {
             ToolStripStatusLabel status = Field<ToolStripStatusLabel>(form, "toolStripStatusLabel");
             Click(form, "btnStartDatafeed");
-            Pump(() => status.Text.EndsWith("Datafeed Read Successfully"));
+            Pump(() => status.Text.Contains(": Datafeed Read "));
             whileRunning?.Invoke();
             Click(form, "btnStartDatafeed");
         }
@@ -194,14 +198,55 @@ namespace ElectionParser.Tests
             Assert.Equal(0L, Scalar("SELECT (SELECT COUNT(*) FROM datafeed_report) + (SELECT COUNT(*) FROM party_total) + (SELECT COUNT(*) FROM elc_interesting)"));
         }
         [Fact]
-        public void AnUnreachableDatabaseSkipsThePassAndIsLogged()
+        public void AnUnreachableDatabaseOrFeedFailsThePass()
         {
+            Action<FormMain> failedPass = form => Pass(form, () => Assert.EndsWith(": Datafeed Read Failed", Field<ToolStripStatusLabel>(form, "toolStripStatusLabel").Text));
+            File.Delete(ResultsFile);
+            Run(failedPass);
             Globals.MySQLPassword = "wrong";
             Globals.WritePreferences();
             File.Delete(TodaysLog);
             Results("10:00", 5, 100, 50, 20, 300, 200);
-            Run(form => Pass(form));
+            Run(failedPass);
             Assert.Contains("Error connecting to the server", File.ReadAllText(TodaysLog));
+        }
+        [Fact]
+        public void StartWaitsForAReadThatStopDidNotEnd()
+        {
+            // The results feed answers only when the test lets it.
+            TcpListener feed = new TcpListener(IPAddress.Loopback, 0);
+            feed.Start();
+            Globals.resultsUrl = "http://localhost:" + ((IPEndPoint)feed.LocalEndpoint).Port + "/results.xml";
+            Globals.WritePreferences();
+            Results("10:00", 5, 100, 50, 20, 300, 200);
+            try
+            {
+                Run(form =>
+                {
+                    Populate(form);
+                    Click(form, "btnStartDatafeed");
+                    using (NetworkStream read = new NetworkStream(feed.AcceptSocket(), true))
+                    {
+                        read.Read(new byte[4096], 0, 4096);
+                        // Stop, then Start again, while the read waits for the feed.
+                        Click(form, "btnStartDatafeed");
+                        Click(form, "btnStartDatafeed");
+                        byte[] body = File.ReadAllBytes(ResultsFile);
+                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + body.Length + "\r\n\r\n");
+                        read.Write(head, 0, head.Length);
+                        read.Write(body, 0, body.Length);
+                    }
+                    Pump(() => !Field<BackgroundWorker>(form, "bgWorkerReadFeed").IsBusy);
+                    Application.DoEvents();
+                    Assert.Equal(100, Votes("Lee"));
+                    Assert.True(Field<Button>(form, "btnStartDatafeed").Enabled);
+                    Assert.True(Field<ToolStripMenuItem>(form, "populateDatabaseToolStripMenuItem").Enabled);
+                });
+            }
+            finally
+            {
+                feed.Stop();
+            }
         }
     }
 }
