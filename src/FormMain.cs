@@ -206,8 +206,8 @@ namespace ElectionParser
                         while (reader.Read())
                         {
                             int id = reader.GetInt32(0);
-                            string datfeedID = reader.GetString(1);
-                            m_dictPartyIDs.Add(datfeedID, id);
+                            string datafeedID = reader.GetString(1);
+                            m_dictPartyIDs.Add(datafeedID, id);
                         }
                     }
                     m_dbCommand.CommandText = string.Format("SELECT ID, rdg_datafeedID FROM elc_riding WHERE rdg_date='{0}'", m_electionDate);
@@ -218,8 +218,8 @@ namespace ElectionParser
                             if (!reader.IsDBNull(1))
                             {
                                 int id = reader.GetInt32(0);
-                                int datfeedID = reader.GetInt32(1);
-                                m_dictRidingIDs.Add(datfeedID, id);
+                                int datafeedID = reader.GetInt32(1);
+                                m_dictRidingIDs.Add(datafeedID, id);
                             }
                         }
                     }
@@ -231,8 +231,8 @@ namespace ElectionParser
                             if (!reader.IsDBNull(1))
                             {
                                 int id = reader.GetInt32(0);
-                                int datfeedID = reader.GetInt32(1);
-                                m_dictCandidateIDs.Add(datfeedID, id);
+                                int datafeedID = reader.GetInt32(1);
+                                m_dictCandidateIDs.Add(datafeedID, id);
                             }
                         }
                     }
