@@ -657,50 +657,50 @@ namespace ElectionParser
                 if (!DBConnect()) { return; }
 
                 Cursor = Cursors.WaitCursor;
-                string abbrProv = string.Empty;
-                string longProv = string.Empty;
+                string provinceEn = string.Empty;
+                string provinceFr = string.Empty;
                 // The first name goes into the _1 province column and the second into _2. The two
                 // differ only where a French name is used.
                 switch (Globals.DatabaseName.ToLower())
                 {
                     case "election_on":
-                        longProv = abbrProv = "Ontario";
+                        provinceFr = provinceEn = "Ontario";
                         break;
                     case "election_mb":
-                        longProv = abbrProv = "Manitoba";
+                        provinceFr = provinceEn = "Manitoba";
                         break;
                     case "election_ab":
-                        longProv = abbrProv = "Alberta";
+                        provinceFr = provinceEn = "Alberta";
                         break;
                     case "election_bc":
-                        abbrProv = "British Columbia";
-                        longProv = "Colombie-Britannique";
+                        provinceEn = "British Columbia";
+                        provinceFr = "Colombie-Britannique";
                         break;
                     case "election_nb":
-                        abbrProv = "New Brunswick";
-                        longProv = "Nouveau-Brunswick";
+                        provinceEn = "New Brunswick";
+                        provinceFr = "Nouveau-Brunswick";
                         break;
                     case "election_nl":
-                        abbrProv = "Newfoundland & Labrador";
-                        longProv = "Terre-Neuve-et-Labrador";
+                        provinceEn = "Newfoundland & Labrador";
+                        provinceFr = "Terre-Neuve-et-Labrador";
                         break;
                     case "election_ns":
-                        abbrProv = "Nova Scotia";
-                        longProv = "Nouvelle-Écosse";
+                        provinceEn = "Nova Scotia";
+                        provinceFr = "Nouvelle-Écosse";
                         break;
                     case "election_pe":
-                        abbrProv = "Prince Edward Island";
-                        longProv = "l'île du Prince-Édouard";
+                        provinceEn = "Prince Edward Island";
+                        provinceFr = "l'île du Prince-Édouard";
                         break;
                     case "election_qc":
-                        abbrProv = "Quebec";
-                        longProv = "Québec";
+                        provinceEn = "Quebec";
+                        provinceFr = "Québec";
                         break;
                     case "election_sk":
-                        longProv = abbrProv = "Saskatchewan";
+                        provinceFr = provinceEn = "Saskatchewan";
                         break;
                     case "election_fed":
-                        longProv = abbrProv = "Federal";
+                        provinceFr = provinceEn = "Federal";
                         break;
                 }
 
@@ -733,7 +733,7 @@ namespace ElectionParser
                             string ridingNameEn = riding.Element("RNE").Value.Trim();
                             string ridingNameFr = riding.Element("RNF").Value.Trim();
                             m_dbCommand.CommandText = String.Format("INSERT INTO elc_riding (rdg_datafeedID, rdg_ridingname_1, rdg_ridingname_2, rdg_totalpolls, rdg_province_1, rdg_province_2, rdg_date) VALUES ({0}, '{1}', '{2}', {3}, '{4}', '{5}', '{6}')",
-                                datafeedID, MySqlHelper.EscapeString(ridingNameEn), MySqlHelper.EscapeString(ridingNameFr), totalPolls, MySqlHelper.EscapeString(abbrProv), MySqlHelper.EscapeString(longProv), electionDate);
+                                datafeedID, MySqlHelper.EscapeString(ridingNameEn), MySqlHelper.EscapeString(ridingNameFr), totalPolls, MySqlHelper.EscapeString(provinceEn), MySqlHelper.EscapeString(provinceFr), electionDate);
                             m_dbCommand.ExecuteNonQuery();
 
                             ridingID = (int)m_dbCommand.LastInsertedId;
