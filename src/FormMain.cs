@@ -508,9 +508,9 @@ namespace ElectionParser
                                         "LEFT JOIN elc_candidates C2 ON C.cnd_ridingID = C2.cnd_ridingID AND C.cnd_votes < C2.cnd_votes WHERE C2.cnd_votes is NULL AND C.cnd_date = '{0}' AND C.cnd_votes != 0 " +
                                         "ORDER BY C.cnd_ridingID", m_electionDate);
             // These carry the previous row's riding and party from one iteration to the next.
-            int rID = 0;
-            int vcnt = 0;
-            int pID = 0;
+            int previousRidingID = 0;
+            int tiedRows = 0;
+            int previousPartyID = 0;
             using (MySqlDataReader reader = m_dbCommand.ExecuteReader())
             {
                 while (reader.Read())
@@ -520,15 +520,15 @@ namespace ElectionParser
 
                     // A repeated riding means a tie. The first row credited its party with one
                     // lead; the second row takes that lead back, so a tied riding counts for
-                    // nobody. vcnt stops a third or later tied row from subtracting again. For
+                    // nobody. tiedRows stops a third or later tied row from subtracting again. For
                     // example, a tie between A and B gives A +1 then A -1; a three-way tie of A, B
                     // and C gives the same result, and C changes nothing.
-                    if (ridingID == rID)
+                    if (ridingID == previousRidingID)
                     {
-                        vcnt++;
-                        if (vcnt == 1 && dictPartyLeadingNew.ContainsKey(pID))
+                        tiedRows++;
+                        if (tiedRows == 1 && dictPartyLeadingNew.ContainsKey(previousPartyID))
                         {
-                            dictPartyLeadingNew[pID]--;
+                            dictPartyLeadingNew[previousPartyID]--;
                         }
                     }
                     else
@@ -539,10 +539,10 @@ namespace ElectionParser
                         {
                             dictPartyLeadingNew[partyID]++;
                         }
-                        vcnt = 0;
+                        tiedRows = 0;
                     }
-                    rID = ridingID;
-                    pID = partyID;
+                    previousRidingID = ridingID;
+                    previousPartyID = partyID;
                 }
             }
 
@@ -550,12 +550,12 @@ namespace ElectionParser
             // inside one transaction.
             using (MySqlTransaction trans = m_dbConn.BeginTransaction())
             {
-                foreach (KeyValuePair<int, int> pldict in dictPartyLeadingNew)
+                foreach (KeyValuePair<int, int> partyLeading in dictPartyLeadingNew)
                 {
                     // find any parties whose leading riding value has changed
-                    if (dictPartyLeading[pldict.Key] != pldict.Value)
+                    if (dictPartyLeading[partyLeading.Key] != partyLeading.Value)
                     {
-                        m_dbCommand.CommandText = string.Format("UPDATE elc_party SET prt_leading={0} WHERE ID={1}", pldict.Value, pldict.Key);
+                        m_dbCommand.CommandText = string.Format("UPDATE elc_party SET prt_leading={0} WHERE ID={1}", partyLeading.Value, partyLeading.Key);
                         m_dbCommand.ExecuteNonQuery();
                     }
                 }
