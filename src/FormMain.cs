@@ -619,8 +619,7 @@ namespace ElectionParser
                     {
                         client.Headers.Add("X-API-Key", Globals.apikey);
                     }
-                    Stream strm = client.OpenRead(url);
-                    using (StreamReader sr = new StreamReader(strm))
+                    using (StreamReader sr = new StreamReader(client.OpenRead(url)))
                     {
                         return sr.ReadToEnd();
                     }
